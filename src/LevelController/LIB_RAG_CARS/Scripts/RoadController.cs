@@ -70,7 +70,7 @@ public class RoadController : MonoBehaviour {
 			createdRoad.name+=n_element;
 			nextRoad.Activate(nextRoad.attached,createdRoad);
 			createdRoad.Activate(nextRoad,null);
-			createdRoad.UpdateFromAttach();
+			createdRoad.UpdateFromAttach(false);
 			nextRoad=createdRoad;
 		}
 	}
