@@ -66,7 +66,7 @@ public class RunTests {
 		z = car.transform.position.z;
 		Play.Do("frames 1");
 		Assert.Equal((96 + 7.5f * Mathf.Log(11, LevelManager.EulerNumber)) / 60, z - car.transform.position.z, 3);
-		while(car.isActive){
+		for(n = 0; car.isActive && n < 600; n++){
 			z = car.transform.position.z;
 			Play.Do("frames 1");
 		}
