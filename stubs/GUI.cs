@@ -65,8 +65,6 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Component {
-		public float fieldOfView = 60;
-
 		public static Camera current{
 			get{
 				foreach(GameObject g in Engine.live){
@@ -76,9 +74,10 @@ namespace UnityEngine {
 			}
 		}
 
+		// a 60 degree field of view, looking down +z
 		public Vector3 WorldToScreenPoint(Vector3 position){
 			Vector3 d = position - transform.position;
-			float f = Screen.height / 2 / (float)Math.Tan(fieldOfView * Math.PI / 360);
+			float f = Screen.height / 2 / (float)Math.Tan(Math.PI / 6);
 			return new Vector3(Screen.width / 2 + d.x / d.z * f, Screen.height / 2 + d.y / d.z * f, d.z);
 		}
 	}
