@@ -127,6 +127,7 @@ public static class Scene {
 
 		MouseLook look = Add<MouseLook>("Main Camera");
 		look.gameObject.AddComponent<Camera>();
+		look.gameObject.tag = "MainCamera";
 		look.transform.position = new Vector3(0, 2, -15);
 
 		Engine.Load(master.gameObject, prefs.gameObject, sound.gameObject, input.gameObject, gui.gameObject,
@@ -183,7 +184,7 @@ public static class Scene {
 			if(t) Console.WriteLine("GUIText \"" + t.text + "\" at " + new Vector2(t.transform.position.x * Screen.width + t.pixelOffset.x,
 				Screen.height - t.transform.position.y * Screen.height - t.pixelOffset.y));
 			AudioSource a = g.GetComponent<AudioSource>();
-			if(a && a.isPlaying) Console.WriteLine("Sound " + g.name);
+			if(a && a.isPlaying) Console.WriteLine("Sound " + g.name + " at " + a.time.ToString(CultureInfo.InvariantCulture) + " s");
 		}
 		foreach(GameObject g in Engine.live){
 			if(!g.transform.parent) Console.WriteLine(g.name + " " + g.transform.position + " " + g.transform.localEulerAngles);

@@ -65,10 +65,11 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Component {
-		public static Camera current{
+		// the first live camera tagged MainCamera
+		public static Camera main{
 			get{
 				foreach(GameObject g in Engine.live){
-					if(g.GetComponent<Camera>()) return g.GetComponent<Camera>();
+					if(g.tag == "MainCamera" && g.GetComponent<Camera>()) return g.GetComponent<Camera>();
 				}
 				return null;
 			}
@@ -86,9 +87,12 @@ namespace UnityEngine {
 		public float pitch = 1;
 		public float volume = 1;
 		public bool isPlaying;
+		public float time;
 
+		// starts the clip again from its beginning
 		public void Play(){
 			isPlaying = true;
+			time = 0;
 		}
 
 		public void Stop(){

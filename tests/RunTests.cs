@@ -85,7 +85,9 @@ public class RunTests {
 		Play.Do("frames 25");
 		Assert.Equal(25, LevelManager.Instance.coin_count);
 		Assert.False(coin.isActive);
-		Assert.Equal("+25p", Play.Live<GUIText>().Single().text);
+		GUIText popup = Play.Live<GUIText>().Single();
+		Assert.Equal("+25p", popup.text);
+		Assert.Equal(0.5f, popup.transform.position.x, 3);
 		Assert.Equal("25", Play.Drawn("Game_TXScore").text);
 		Play.Do("frames 20");
 		Assert.Empty(Play.Live<GUIText>());

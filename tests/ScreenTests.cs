@@ -82,6 +82,8 @@ public class ScreenTests {
 		Assert.True(sound.Menu.isPlaying && !sound.Level.isPlaying);
 		Play.Click("MainMenu_Start");
 		Assert.True(sound.Level.isPlaying && !sound.Menu.isPlaying && Player.Instance.engineSource.isPlaying);
+		Play.Do("frames 30");
+		Assert.True(Player.Instance.engineSource.time > 0.5f);
 		Play.Click("Game_PauseButton");
 		Play.Click("Pause_Menu");
 		Play.Click("MainMenu_Settings");
@@ -95,7 +97,7 @@ public class ScreenTests {
 	[Fact]
 	public void MouseTurnsTheCameraWithinThePitchLimits(){
 		Play.New();
-		Transform cam = Camera.current.transform;
+		Transform cam = Camera.main.transform;
 		Play.Do("mouse 2 1");
 		Assert.Equal(30, cam.localEulerAngles.y);
 		Assert.Equal(-15, cam.localEulerAngles.x);

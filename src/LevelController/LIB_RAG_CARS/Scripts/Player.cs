@@ -188,7 +188,7 @@ public class Player : MonoBehaviour {
 	{
 		if(Preferences.Instance.fxEnabled)
 		{
-			if(engineSource)
+			if(engineSource && !engineSource.isPlaying)
 			{
 				engineSource.Play();
 			}

@@ -13,7 +13,7 @@ public class Warner : GUIManager {
 	void Start () {
 		
 		try{
-		screen = Camera.current.WorldToScreenPoint(transform.position);
+		screen = Camera.main.WorldToScreenPoint(transform.position);
 		}catch{
 			Destroy(gameObject);
 		}
