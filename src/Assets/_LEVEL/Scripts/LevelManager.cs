@@ -140,13 +140,13 @@ public class LevelManager : MonoBehaviour
 	void CalculeSpeeds()
 	{
 		E_angularGrow=(float)Instance.coin_count/50;
-		E_speed=E_primarySpeed+(E_constGrow*Mathf.Log((float)(1+E_angularGrow),EulerNumber));
+		E_speed=E_primarySpeed+(E_constGrow*Mathf.Log(1+E_angularGrow,EulerNumber));
 
 		P_angularGrow=(float)Instance.coin_count/50;
-		P_speed=P_primarySpeed+(P_constGrow*Mathf.Log((float)(1+P_angularGrow),EulerNumber));
+		P_speed=P_primarySpeed+(P_constGrow*Mathf.Log(1+P_angularGrow,EulerNumber));
 
 		R_angularGrow=(float)Instance.coin_count/50;
-		R_speed=R_primarySpeed+(R_constGrow*Mathf.Log((float)(1+R_angularGrow),EulerNumber));
+		R_speed=R_primarySpeed+(R_constGrow*Mathf.Log(1+R_angularGrow,EulerNumber));
 
 		if(levelmode==LevelMode.TURBO)
 		{
@@ -194,7 +194,7 @@ public class LevelManager : MonoBehaviour
 
 		T_angularGrow=(float)Instance.coin_count/50;
 
-		spawntimer=(T_constGrow+(T_primaryGrow*Mathf.Log((float)(1+T_angularGrow),EulerNumber)));
+		spawntimer=(T_constGrow+(T_primaryGrow*Mathf.Log(1+T_angularGrow,EulerNumber)));
 	}
 	void OnApplicationPause(bool pause)
 	{
