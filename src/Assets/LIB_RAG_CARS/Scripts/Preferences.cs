@@ -50,23 +50,21 @@ public class Preferences : MonoBehaviour {
 	}
 	public bool CheckConfigs()
 	{
-		bool Check0=PlayerPrefs.HasKey(fxkey);
-		bool Check1=PlayerPrefs.HasKey(musickey);
-		bool Check2;
+		bool hasFx=PlayerPrefs.HasKey(fxkey);
+		bool hasMusic=PlayerPrefs.HasKey(musickey);
 		
-		bool temp_Bool=true;
+		bool hasScores=true;
 		int k=0;
-		while(k<score.Length&&temp_Bool)
+		while(k<score.Length&&hasScores)
 		{
 			if(!PlayerPrefs.HasKey(scorekey+k.ToString()))
 			{
-				temp_Bool=false;
+				hasScores=false;
 			}
 			k++;
 		}
-		Check2=temp_Bool;
 
-		return Check0&&Check1&&Check2;
+		return hasFx&&hasMusic&&hasScores;
 	}
 	public void SaveConfigs()
 	{
