@@ -20,14 +20,14 @@ public class GUIManager : MonoBehaviour {
 		
 	}
 	
-	void CalculeRect(ref GUIS_Version todo){
+	void CalculeRect(ref GUIS_Version version){
 		
-			todo.GRECT.x = (todo.Position.x/bwidth) * Screen.width;
-			todo.GRECT.y = (todo.Position.y/bheight) * Screen.height;
-		todo.GRECT.width = (todo.GS.normal.background?todo.GS.normal.background.width/bwidth :0) * Screen.width;
-		todo.GRECT.height = (todo.GS.normal.background?todo.GS.normal.background.height/bheight :0) * Screen.height;
+			version.GRECT.x = (version.Position.x/bwidth) * Screen.width;
+			version.GRECT.y = (version.Position.y/bheight) * Screen.height;
+		version.GRECT.width = (version.GS.normal.background?version.GS.normal.background.width/bwidth :0) * Screen.width;
+		version.GRECT.height = (version.GS.normal.background?version.GS.normal.background.height/bheight :0) * Screen.height;
 		
-		todo.GS.fontSize = (int)(todo.FONTSIZE/bheight * Screen.height);
+		version.GS.fontSize = (int)(version.FONTSIZE/bheight * Screen.height);
 		
 	}
 	
