@@ -62,13 +62,10 @@ public class GUIManager : MonoBehaviour {
 	
 	protected void CalculeRect(ref Rect sect, Rect rect){
 		
-		Rect one = new Rect();
-		one.x = (rect.x/bwidth) * Screen.width;
-		one.y = (rect.y/bheight) * Screen.height;
-		one.width = (rect.width/bwidth) * Screen.width;
-		one.height = (rect.height/bheight) * Screen.height ;
-
-		sect = one;
+		sect.x = (rect.x/bwidth) * Screen.width;
+		sect.y = (rect.y/bheight) * Screen.height;
+		sect.width = (rect.width/bwidth) * Screen.width;
+		sect.height = (rect.height/bheight) * Screen.height ;
 	}
 	
 }
