@@ -39,10 +39,10 @@ public class MasterCenter_IOS:MonoBehaviour {
 		
 		master = this;
 		
-		Inializate();
+		Initialize();
 	}
 	
-	void Inializate(){
+	void Initialize(){
 		
 			if(!Init){
 				
