@@ -19,7 +19,7 @@ public class RoadController : MonoBehaviour {
 
 	private int index;
 	
-	private int radex;
+	private int randomroad;
 
 	void Start()
 	{
@@ -41,8 +41,8 @@ public class RoadController : MonoBehaviour {
 		{
 			if(firstRoad.transform.position.z<(RoadController.point_start-firstRoad.road_space_constant))
 			{
-				radex=Random.Range(0,RoadArray.Length);
-				createdRoad=FindRoadElement(radex,ref RoadArray,ref roadpool,ref index_road[radex]);
+				randomroad=Random.Range(0,RoadArray.Length);
+				createdRoad=FindRoadElement(randomroad,ref RoadArray,ref roadpool,ref index_road[randomroad]);
 
 				createdRoad.Activate(firstRoad.transform.position+new Vector3(0,0,firstRoad.road_space_constant),firstRoad);
 				firstRoad.Activate(createdRoad,firstRoad.attacher);
@@ -56,8 +56,8 @@ public class RoadController : MonoBehaviour {
 	{
 		int n_element=1;
 		
-		radex=Random.Range(0,RoadArray.Length);
-		firstRoad=FindRoadElement(radex,ref RoadArray,ref roadpool,ref index_road[radex]);
+		randomroad=Random.Range(0,RoadArray.Length);
+		firstRoad=FindRoadElement(randomroad,ref RoadArray,ref roadpool,ref index_road[randomroad]);
 		firstRoad.name+=n_element;
 		firstRoad.Activate(new Vector3(0,point_height,point_start),null);
 
@@ -65,8 +65,8 @@ public class RoadController : MonoBehaviour {
 		while(nextRoad.transform.position.z>point_end)
 		{
 			n_element++;
-			radex=Random.Range(0,RoadArray.Length);
-			createdRoad=FindRoadElement(radex,ref RoadArray,ref roadpool,ref index_road[radex]);
+			randomroad=Random.Range(0,RoadArray.Length);
+			createdRoad=FindRoadElement(randomroad,ref RoadArray,ref roadpool,ref index_road[randomroad]);
 			createdRoad.name+=n_element;
 			nextRoad.Activate(nextRoad.attached,createdRoad);
 			createdRoad.Activate(nextRoad,null);
